@@ -1,0 +1,6 @@
+namespace ClientSDK.Gamepass {
+
+	public class ProviderEntry<TFriendData> where TFriendData : class {
+	}
+
+}

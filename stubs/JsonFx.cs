@@ -1,0 +1,18 @@
+// Stand-in for the JsonFx library (not served here): only the four attributes the code uses; ClientSDK.Utils.Json honours them.
+using System;
+
+namespace JsonFx.Json {
+	public class JsonNameAttribute : Attribute {
+		public JsonNameAttribute(string name) {
+			Name = name;
+		}
+
+		public string Name { get; private set; }
+	}
+
+	public class JsonIgnoreAttribute : Attribute {}
+
+	public class JsonConstructorAttribute : Attribute {}
+
+	public class JsonValueAttribute : Attribute {}
+}
