@@ -10,6 +10,7 @@ using Fx = JsonFx.Json;
 namespace ClientSDK.Utils {
 
 	public static class Json {
+		private static readonly JsonSerializerOptions[] cache = new JsonSerializerOptions[4];
 
 		public static string GetJsonString(object value, bool prettyPrint, bool skipNull) {
 			return JsonSerializer.Serialize(value, value == null ? typeof(object) : value.GetType(), Options(prettyPrint, skipNull));
@@ -20,6 +21,10 @@ namespace ClientSDK.Utils {
 		}
 
 		private static JsonSerializerOptions Options(bool prettyPrint, bool skipNull) {
+			return cache[(prettyPrint ? 2 : 0) + (skipNull ? 1 : 0)] ??= Create(prettyPrint, skipNull);
+		}
+
+		private static JsonSerializerOptions Create(bool prettyPrint, bool skipNull) {
 			JsonSerializerOptions options = new JsonSerializerOptions {
 				WriteIndented = prettyPrint,
 				Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
