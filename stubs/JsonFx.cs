@@ -2,12 +2,8 @@
 using System;
 
 namespace JsonFx.Json {
-	public class JsonNameAttribute : Attribute {
-		public JsonNameAttribute(string name) {
-			Name = name;
-		}
-
-		public string Name { get; private set; }
+	public class JsonNameAttribute(string name) : Attribute {
+		public string Name { get; } = name;
 	}
 
 	public class JsonIgnoreAttribute : Attribute {}

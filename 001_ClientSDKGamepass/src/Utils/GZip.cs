@@ -8,10 +8,9 @@ namespace ClientSDK.Utils {
 	public static class GZip {
 
 		public static string Compress(string text) {
-			MemoryStream output = new MemoryStream();
+			MemoryStream output = new();
 			using (GZipStream gzip = new GZipStream(output, CompressionMode.Compress)) {
-				byte[] data = Encoding.UTF8.GetBytes(text);
-				gzip.Write(data, 0, data.Length);
+				gzip.Write(Encoding.UTF8.GetBytes(text));
 			}
 			return Convert.ToBase64String(output.ToArray());
 		}

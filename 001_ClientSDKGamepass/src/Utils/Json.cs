@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
@@ -10,7 +9,6 @@ using Fx = JsonFx.Json;
 namespace ClientSDK.Utils {
 
 	public static class Json {
-		private static readonly JsonSerializerOptions[] cache = new JsonSerializerOptions[4];
 
 		public static string GetJsonString(object value, bool prettyPrint, bool skipNull) {
 			return JsonSerializer.Serialize(value, value == null ? typeof(object) : value.GetType(), Options(prettyPrint, skipNull));
@@ -21,13 +19,8 @@ namespace ClientSDK.Utils {
 		}
 
 		private static JsonSerializerOptions Options(bool prettyPrint, bool skipNull) {
-			return cache[(prettyPrint ? 2 : 0) + (skipNull ? 1 : 0)] ??= Create(prettyPrint, skipNull);
-		}
-
-		private static JsonSerializerOptions Create(bool prettyPrint, bool skipNull) {
 			JsonSerializerOptions options = new JsonSerializerOptions {
 				WriteIndented = prettyPrint,
-				Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
 				IncludeFields = true,
 				DefaultIgnoreCondition = skipNull ? JsonIgnoreCondition.WhenWritingNull : JsonIgnoreCondition.Never,
 				TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { Members } }
@@ -56,7 +49,7 @@ namespace ClientSDK.Utils {
 			return members.FirstOrDefault(m => m.IsDefined(attribute));
 		}
 
-		// A type with a [JsonValue] method is written as that method's result and read back through its [JsonConstructor] constructor.
+		// A type with a [JsonValue] method is written as its result and read through its [JsonConstructor] constructor.
 		private class ValueConverter : JsonConverterFactory {
 			public override bool CanConvert(Type type) {
 				return Marked(type.GetMethods(), typeof(Fx.JsonValueAttribute)) != null;
