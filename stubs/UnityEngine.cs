@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not served here): what 002_part calls, and PlayerLoop.Frame to play a frame.
+// Stand-in for the Unity engine (not served here): what Assembly-CSharp calls, and PlayerLoop.Frame to play a frame.
 // Turns are Euler angles that add per axis; a child's place and turn add to its parent's.
 using System.Collections;
 using System.Collections.Generic;

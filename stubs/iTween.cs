@@ -1,4 +1,4 @@
-// Stand-in for iTween (not served here): MoveTo and RotateTo as coroutines, reading only the keys that 002_part passes.
+// Stand-in for iTween (not served here): MoveTo and RotateTo as coroutines, reading only the keys that Assembly-CSharp passes.
 using System;
 using System.Collections;
 using UnityEngine;
