@@ -19,15 +19,15 @@ namespace ClientSDK.Gamepass {
 		[JsonValue]
 		public string Encode() {
 			string json = Json.GetJsonString(Get(), false, true);
-			byte[] jsonbMessage = Encoding.UTF8.GetBytes(json);
-			return Convert.ToBase64String(jsonbMessage);
+			byte[] jsonBytes = Encoding.UTF8.GetBytes(json);
+			return Convert.ToBase64String(jsonBytes);
 		}
 
 		public T Get() {
 			if (_obj == null && _encodedData != null) {
-				byte[] toBinaryJson = Convert.FromBase64String(_encodedData);
-				string base64Json = Encoding.UTF8.GetString(toBinaryJson);
-				_obj = Json.GetObjectFromJson<T>(base64Json);
+				byte[] jsonBytes = Convert.FromBase64String(_encodedData);
+				string json = Encoding.UTF8.GetString(jsonBytes);
+				_obj = Json.GetObjectFromJson<T>(json);
 			}
 			return _obj;
 		}

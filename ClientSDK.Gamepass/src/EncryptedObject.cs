@@ -16,15 +16,15 @@ namespace ClientSDK.Gamepass {
 		[JsonValue]
 		public string Encrypt() {
 			string json = Json.GetJsonString(Get(), false, true);
-			string compress = GZip.Compress(json);
-			return Crypto.DESEncrypt(compress);
+			string compressed = GZip.Compress(json);
+			return Crypto.DESEncrypt(compressed);
 		}
 
 		public T Get() {
 			if (_obj == null && _encryptedData != null) {
-				string decrypt = Crypto.DESDecrypt(_encryptedData, null);
-				string decompress = GZip.Decompress(decrypt);
-				_obj = Json.GetObjectFromJson<T>(decompress);
+				string decrypted = Crypto.DESDecrypt(_encryptedData, null);
+				string json = GZip.Decompress(decrypted);
+				_obj = Json.GetObjectFromJson<T>(json);
 			}
 			return _obj;
 		}
