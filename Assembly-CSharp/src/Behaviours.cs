@@ -1,6 +1,3 @@
-#pragma warning disable 0109
-#pragma warning disable 1591
-
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -117,7 +114,7 @@ public class Slide : MonoBehaviour {
   public float Distance;
   public float Speed;
   public bool RandomizeStart;
-  public Slide.InitialDirection Direction;
+  public InitialDirection Direction;
   public float StartDelay;
   public float MoveDelay;
   public bool AutoStart = true;
@@ -134,11 +131,11 @@ public class Slide : MonoBehaviour {
       // around its parent's local origin.
       mod = this.transform.localPosition;
     }
-    if (this.Direction == Slide.InitialDirection.Up) {
+    if (this.Direction == InitialDirection.Up) {
       this._path = new Vector3[] { new Vector3(0f, this.Distance, 0f) + mod, new Vector3(0f, -this.Distance, 0f) + mod };
-    } else if (this.Direction == Slide.InitialDirection.Down) {
+    } else if (this.Direction == InitialDirection.Down) {
       this._path = new Vector3[] { new Vector3(0f, -this.Distance, 0f) + mod, new Vector3(0f, this.Distance, 0f) + mod };
-    } else if (this.Direction == Slide.InitialDirection.Left) {
+    } else if (this.Direction == InitialDirection.Left) {
       this._path = new Vector3[] { new Vector3(-this.Distance, 0f, 0f) + mod, new Vector3(this.Distance, 0f, 0f) + mod };
     } else {
       this._path = new Vector3[] { new Vector3(this.Distance, 0f, 0f) + mod, new Vector3(-this.Distance, 0f, 0f) + mod };
