@@ -124,21 +124,21 @@ public class Slide : MonoBehaviour {
   private SpriteBase[] sprites;
   
   public IEnumerator Start() {
-    Vector3 mod = Vector3.zero;
+    Vector3 center = Vector3.zero;
     if (this.Sprite == null) {
       this.Sprite = this.gameObject;
       // A self-moving object slides around its starting local position. Another object slides
       // around its parent's local origin.
-      mod = this.transform.localPosition;
+      center = this.transform.localPosition;
     }
     if (this.Direction == InitialDirection.Up) {
-      this._path = new Vector3[] { new Vector3(0f, this.Distance, 0f) + mod, new Vector3(0f, -this.Distance, 0f) + mod };
+      this._path = new Vector3[] { new Vector3(0f, this.Distance, 0f) + center, new Vector3(0f, -this.Distance, 0f) + center };
     } else if (this.Direction == InitialDirection.Down) {
-      this._path = new Vector3[] { new Vector3(0f, -this.Distance, 0f) + mod, new Vector3(0f, this.Distance, 0f) + mod };
+      this._path = new Vector3[] { new Vector3(0f, -this.Distance, 0f) + center, new Vector3(0f, this.Distance, 0f) + center };
     } else if (this.Direction == InitialDirection.Left) {
-      this._path = new Vector3[] { new Vector3(-this.Distance, 0f, 0f) + mod, new Vector3(this.Distance, 0f, 0f) + mod };
+      this._path = new Vector3[] { new Vector3(-this.Distance, 0f, 0f) + center, new Vector3(this.Distance, 0f, 0f) + center };
     } else {
-      this._path = new Vector3[] { new Vector3(this.Distance, 0f, 0f) + mod, new Vector3(-this.Distance, 0f, 0f) + mod };
+      this._path = new Vector3[] { new Vector3(this.Distance, 0f, 0f) + center, new Vector3(-this.Distance, 0f, 0f) + center };
     }
     this.sprites = this.GetComponentsInChildren<SpriteBase>();
     if (this.AutoStart) {
